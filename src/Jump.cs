@@ -1,0 +1,27 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Jump : MonoBehaviour
+{
+    public float jumpx;
+    public float jumpy;
+    public float jumpz;
+    public int jumppower = 1;
+    public int No_ofJumps = 1;
+    public int Delay = 1;
+    public float time = 0.5f;
+
+	// Use this for initialization
+	void Start ()
+    {
+
+        // Jumps to the world point (jumpx, jumpy, jumpz) with height jumppower and No_ofJumps
+        // bounces over time seconds, starting after Delay seconds.
+        transform.DOJump(new Vector3(jumpx, jumpy, jumpz), jumppower, No_ofJumps, time, false).SetDelay(Delay);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
