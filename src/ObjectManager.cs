@@ -91,7 +91,7 @@ public class ObjectManager : MonoBehaviour
         if (EventSystem.current.currentSelectedGameObject.transform.GetChild(1).transform.localScale.x > 0)
         {
             print(PlayerPrefs.GetInt("coins") + " >= " + EventSystem.current.currentSelectedGameObject.transform.GetChild(1).transform.GetChild(0).transform.GetComponent<Text>().text);
-            if (PlayerPrefs.GetInt("coins") > int.Parse(EventSystem.current.currentSelectedGameObject.transform.GetChild(1).transform.GetChild(0).transform.GetComponent<Text>().text))
+            if (PlayerPrefs.GetInt("coins") >= int.Parse(EventSystem.current.currentSelectedGameObject.transform.GetChild(1).transform.GetChild(0).transform.GetComponent<Text>().text))
             {
                 for (int i = 0; i < arrObj.Length; i++)
                 {
