@@ -78,7 +78,7 @@ namespace DG.Tweening
             set(at(start, end, Eval(ease, yoyo && done % 2 == 1 ? 1 - t : t)));
             if (t < 1)
                 return true;
-            if (loops == -1 || ++done < loops)
+            if (++done < loops || loops == -1)
             {
                 elapsed = delay;
                 return true;
