@@ -225,14 +225,14 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         public static bool MouseDown;
         public static Vector3 Pointer;
-        public static int Frames { get; private set; }
+        static int Frames;
 
         internal static double Now { get { return Frames / 60.0; } }
 
         /// <summary>Every object in the scene, oldest first.</summary>
         public static IEnumerable<GameObject> Scene { get { return objects; } }
 
-        public static void Emit(string line)
+        internal static void Emit(string line)
         {
             Log.Add(line);
             Output?.Invoke(line);

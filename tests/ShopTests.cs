@@ -45,6 +45,9 @@ public class ShopTests
         Assert.Equal(1, T("ornament-7").localScale.x, 3);
         Assert.Equal("0", Coins());
         Assert.Equal(10, T("POPUP").position.x);
+        T("ornament-7").localScale = Vector2.zero;
+        Run("send ObjectManager SelectObject", "wait 0.6");
+        Assert.Equal(1, T("ornament-7").localScale.x, 3);
         Run("select objBtn1", "send ObjectManager SelectObject", "wait 0.6");
         Assert.Equal(0, T("ornament-1").localScale.x);
         Assert.Equal(0, T("POPUP").position.x, 3);
@@ -83,7 +86,7 @@ public class ShopTests
         Scene(6, "send FinalScene AddMask 1 1", "wait 2.9");
         Assert.DoesNotContain(Engine.Scene, o => o.name == "DepthMask(Clone)");
         Assert.Equal(-10, T("RateUSDailouge").position.x);
-        Run("wait 0.7", "send FinalScene AddMask 1 1", "send FinalScene AddMask 3 0", "wait 0.02");
+        Run("wait 0.7", "send FinalScene AddMask 1 1", "send FinalScene AddMask 3 0", "send FinalScene AddMask 2 0", "wait 0.02");
         Assert.True(GameManager.Instance.b_isRateCall);
         Assert.Equal(0, T("RateUSDailouge").position.x, 3);
         var masks = Engine.Scene.Where(o => o.name == "DepthMask(Clone)").ToList();

@@ -67,15 +67,6 @@ public class TankTests
     }
 
     [Fact]
-    public void OrnamentsNextLoadsTheNetAndEscapeGoesBack()
-    {
-        Scene(2, "send CleaningTwo next", "wait 0.02");
-        Assert.Equal(new[] { "ad: interstitial ads", "load: 3" }, Engine.Log);
-        Scene(2, "key Escape");
-        Assert.Equal(new[] { "load: 1" }, Engine.Log);
-    }
-
-    [Fact]
     public void TheNetCarriesEachFishToTheNewTank()
     {
         Scene(3, "wait 0.1", "drag net 0 0");
@@ -92,15 +83,6 @@ public class TankTests
         Assert.Equal(4.25f, T("next").position.x, 3);
         Assert.Equal(-5, T("net").position.x, 3);
         Assert.True(Saw("particles: tk") && Saw("sound: s_particle"));
-    }
-
-    [Fact]
-    public void FishNextLoadsTheCleaningAndEscapeGoesBack()
-    {
-        Scene(3, "send CleaningOne next", "wait 0.02");
-        Assert.Equal(new[] { "ad: interstitial ads", "load: 4" }, Engine.Log);
-        Scene(3, "key Escape");
-        Assert.Equal(new[] { "load: 2" }, Engine.Log);
     }
 
     [Fact]
@@ -166,11 +148,14 @@ public class TankTests
     }
 
     [Fact]
-    public void CleaningNextLoadsTheBubbleGameAndEscapeGoesBack()
+    public void NextAsksForAnAdAndLoadsTheFollowingSceneAndEscapeGoesBack()
     {
-        Scene(4, "send CleaningTwo next", "wait 0.02");
-        Assert.Equal(new[] { "ad: interstitial ads", "load: 5" }, Engine.Log);
-        Scene(4, "key Escape");
-        Assert.Equal(new[] { "load: 3" }, Engine.Log);
+        foreach (var (scene, script) in new[] { (2, "CleaningTwo"), (3, "CleaningOne"), (4, "CleaningTwo") })
+        {
+            Scene(scene, "send " + script + " next", "wait 0.02");
+            Assert.Equal(new[] { "ad: interstitial ads", "load: " + (scene + 1) }, Engine.Log);
+            Scene(scene, "key Escape");
+            Assert.Equal(new[] { "load: " + (scene - 1) }, Engine.Log);
+        }
     }
 }
