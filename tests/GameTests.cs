@@ -121,6 +121,7 @@ public class GameTests
         Run("wait 0.6");
         Assert.Equal(gifts.Length + "/25", Text("score"));
         Assert.All(Clones("gift_new"), g => At(4, 4, g.transform.position));
+        Assert.All(Clones("gift_new"), g => Assert.Equal(0, g.transform.localScale.x));
         Assert.Contains(Clones("gift_new")[0].GetComponent<tk2dSprite>().CurrentSprite.name, gifts.Select(g => g.transform.GetChild(2).GetComponent<tk2dSprite>().CurrentSprite.name));
         if (!hitEmpty)
         {
