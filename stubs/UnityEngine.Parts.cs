@@ -44,6 +44,8 @@ namespace UnityEngine
     public struct Bounds
     {
         public Vector3 min, max;
+
+        internal bool Contains(Vector2 point) { return point.x > min.x && point.x < max.x && point.y > min.y && point.y < max.y; }
     }
 
     public enum KeyCode { Escape }
@@ -127,9 +129,8 @@ namespace UnityEngine
         {
             return new RaycastHit2D
             {
-                collider = Engine.objects.Select(o => o.GetComponent<Collider2D>()).FirstOrDefault(c => c != null && c.enabled
-                    && origin.x > Renderer.Covers(c.transform).min.x && origin.x < Renderer.Covers(c.transform).max.x
-                    && origin.y > Renderer.Covers(c.transform).min.y && origin.y < Renderer.Covers(c.transform).max.y)
+                collider = Engine.objects.Select(o => o.GetComponent<Collider2D>())
+                    .FirstOrDefault(c => c != null && c.enabled && Renderer.Covers(c.transform).Contains(origin))
             };
         }
     }
