@@ -73,7 +73,12 @@ public static class Host
                 break;
             case "key":
                 Engine.Keys.Add(Enum.Parse<KeyCode>(a[1]));
-                Engine.Frame();
+                Engine.KeysDown.UnionWith(Engine.Keys);
+                for (int i = a.Length > 2 ? int.Parse(a[2]) : 1; i > 0; i--)
+                {
+                    Engine.Frame();
+                    Engine.KeysDown.Clear();
+                }
                 Engine.Keys.Clear();
                 break;
             case "collide":

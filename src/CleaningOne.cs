@@ -19,7 +19,7 @@ public class CleaningOne : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {			
+		if (Input.GetKeyDown (KeyCode.Escape)) {			
 			Application.LoadLevel (Application.loadedLevel - 1);
 		}
 	}

@@ -27,9 +27,8 @@ public class CleaningTwo : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-	// GetKey is true every frame the key is held, so LoadLevel is requested repeatedly until the
-	// scene changes.
-	if (Input.GetKey (KeyCode.Escape))
+	// GetKeyDown is true only on the frame the key goes down, so a held key steps back one scene.
+	if (Input.GetKeyDown (KeyCode.Escape))
 	 Application.LoadLevel (Application.loadedLevel-1);
 	}
     

@@ -13,14 +13,13 @@ public class DestroyBallon : MonoBehaviour {
 
 	void Update () {
 		
-		// Every balloon casts the same ray on each click, so whichever object is hit, all balloons
-		// tagged "balloon" pop together.
+		// Every balloon casts the same ray on each click; only the balloon whose collider is hit pops.
 		if (Input.GetMouseButtonDown (0)) {			
 			Vector2 rayOrigin = Camera.main.ScreenToWorldPoint (Input.mousePosition);			
 			RaycastHit2D hit = Physics2D.Raycast (rayOrigin, Vector2.zero);
 
 			// A zero direction makes Raycast test only the colliders under the tap point.
-			if (hit.collider != null) {
+			if (hit.collider != null && hit.collider.gameObject == gameObject) {
 				Debug.Log (hit.collider.name);
 				if (gameObject.transform.tag == "balloon") {
 					print ("gift");

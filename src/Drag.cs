@@ -287,4 +287,10 @@ public class Drag : MonoBehaviour
             GameObject.Find("ind50").transform.localScale = new Vector2(0f, 0f);
         }
     }
+    // A drop destroys this component mid-drag, so OnMouseUp never runs; the cursor that
+    // OnMouseDown hid comes back here.
+    private void OnDestroy()
+    {
+        Cursor.visible = true;
+    }
 }

@@ -29,9 +29,8 @@ public class FullRotate : MonoBehaviour
         }
         if (currentEffect == SelectEffect.scalePingPong)
         {
-            // Scales to 1.05 over one second and repeats forever, using DOTween's default loop
-            // type.
-            transform.DOScale(new Vector2(1.05f, 1.05f), 1).SetLoops(-1).SetEase(Ease.InElastic);
+            // Scales to 1.05 over one second and back, ping-ponging forever.
+            transform.DOScale(new Vector2(1.05f, 1.05f), 1).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InElastic);
         }
         if (currentEffect == SelectEffect.shakePositionInLoop)
         {

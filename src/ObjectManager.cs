@@ -39,7 +39,7 @@ public class ObjectManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape returns to the previous scene in build order.
             Application.LoadLevel(Application.loadedLevel - 1);

@@ -12,6 +12,8 @@ namespace DG.Tweening
 
     public enum RotateMode { Fast, WorldAxisAdd }
 
+    public enum LoopType { Restart, Yoyo }
+
     public delegate void TweenCallback();
 
     public class Tweener
@@ -47,6 +49,9 @@ namespace DG.Tweening
 
         /// <summary>-1 loops forever; each loop starts again from the start value.</summary>
         public Tweener SetLoops(int loops) { this.loops = loops; return this; }
+
+        /// <summary>With Yoyo every other loop plays backwards, from the end value to the start.</summary>
+        public Tweener SetLoops(int loops, LoopType loopType) { yoyo = loopType == LoopType.Yoyo; return SetLoops(loops); }
 
         public Tweener SetDelay(float delay) { this.delay = delay; return this; }
 

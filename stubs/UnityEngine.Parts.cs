@@ -141,6 +141,8 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return Engine.Keys.Contains(key); }
 
+        public static bool GetKeyDown(KeyCode key) { return Engine.KeysDown.Contains(key); }
+
         public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.MouseDown; }
     }
 

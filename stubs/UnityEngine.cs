@@ -223,6 +223,8 @@ namespace UnityEngine
         public static Action<string> Output;
         public static Action<int> BuildScene;
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
+        /// <summary>The keys that went down this frame.</summary>
+        public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
         public static bool MouseDown;
         public static Vector3 Pointer;
         static int Frames;
@@ -311,6 +313,8 @@ namespace UnityEngine
             prefs.Clear();
             Log.Clear();
             Keys.Clear();
+            KeysDown.Clear();
+            Cursor.visible = true;
             DG.Tweening.Tweener.all.Clear();
             EventSystems.EventSystem.current.SetSelectedGameObject(null);
             MouseDown = false;
@@ -384,6 +388,8 @@ namespace UnityEngine
 
         static void Kill(GameObject go)
         {
+            foreach (var b in go.components.OfType<MonoBehaviour>())
+                Call(b, "OnDestroy");
             go.dead = true;
             objects.Remove(go);
             foreach (var child in go.transform.children.ToList())
@@ -401,6 +407,7 @@ namespace UnityEngine
                 }
                 else if (obj is Component c)
                 {
+                    Call(c, "OnDestroy");
                     c.dead = true;
                     c.gameObject.components.Remove(c);
                 }

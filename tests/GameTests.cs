@@ -102,32 +102,31 @@ public class GameTests
     }
 
     [Fact]
-    public void ATapOnABalloonPopsEveryBalloonAndAnEmptyOnePopsAll()
+    public void ATapPopsOnlyTheBalloonUnderItAndAGiftOneScores()
     {
         Scene(7, "wait 24.05");
         var balloons = Balloons();
         var gifts = balloons.Where(b => b.tag == "balloon").ToArray();
-        var empties = balloons.Where(b => b.tag == "empty").ToArray();
         Then("tap 20 20");
         Assert.Empty(Engine.Log);
-        var target = gifts[0].transform.position;
-        bool hitEmpty = balloons.First(b => b.transform.position.x == target.x).tag == "empty";
-        Run("tap " + target.x + " " + target.y);
-        Assert.Equal(gifts.Length, Object.FindObjectOfType<BalloonGamePlay>().ScoreCounter);
+        // Balloons stand in columns by x; oldest first, each is then the front one of its column.
+        int score = 0;
+        for (int i = 0; i < balloons.Length; i++)
+        {
+            var target = balloons[i].transform.position;
+            Then("tap " + target.x + " " + target.y);
+            Assert.Equal(1, Count("sound: s_pop"));
+            Assert.Equal(balloons.Skip(i + 1), Balloons().Intersect(balloons));
+            score += balloons[i].tag == "balloon" ? 1 : 0;
+            Assert.Equal(score, Object.FindObjectOfType<BalloonGamePlay>().ScoreCounter);
+        }
         Assert.Equal(gifts.Length, Clones("gift_new").Length);
-        Assert.Equal(gifts.Length + (hitEmpty ? balloons.Length : 0), Count("sound: s_pop"));
-        Assert.Equal(hitEmpty ? 0 : empties.Length, Clones("empty").Length);
-        Assert.Empty(Clones("balloon"));
         Run("wait 0.6");
         Assert.Equal(gifts.Length + "/25", Text("score"));
         Assert.All(Clones("gift_new"), g => At(4, 4, g.transform.position));
         Assert.All(Clones("gift_new"), g => Assert.Equal(0, g.transform.localScale.x));
-        Assert.Contains(Clones("gift_new")[0].GetComponent<tk2dSprite>().CurrentSprite.name, gifts.Select(g => g.transform.GetChild(2).GetComponent<tk2dSprite>().CurrentSprite.name));
-        if (!hitEmpty)
-        {
-            Run("tap " + empties[0].transform.position.x + " -5");
-            Assert.Empty(Balloons());
-        }
+        Assert.Equal(gifts.Select(g => g.transform.GetChild(2).GetComponent<tk2dSprite>().CurrentSprite.name),
+            Clones("gift_new").Select(g => g.GetComponent<tk2dSprite>().CurrentSprite.name));
     }
 
     [Fact]

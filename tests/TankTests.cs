@@ -53,6 +53,7 @@ public class TankTests
         Assert.Equal(0, T("ind2").localScale.x);
         Assert.Equal(0, T("ind1").GetComponent<SpriteRenderer>().color.a);
         Run("drag obj1 3 -2", "wait 0.6");
+        Assert.True(Cursor.visible);
         var ornament = T("obj1");
         Assert.Same(T("rectBasket"), ornament.parent);
         Assert.Equal(0.5f, ornament.localScale.x);
@@ -154,7 +155,7 @@ public class TankTests
         {
             Scene(scene, "send " + script + " next", "wait 0.02");
             Assert.Equal(new[] { "ad: interstitial ads", "load: " + (scene + 1) }, Engine.Log);
-            Scene(scene, "key Escape");
+            Scene(scene, "key Escape 3");
             Assert.Equal(new[] { "load: " + (scene - 1) }, Engine.Log);
         }
     }
