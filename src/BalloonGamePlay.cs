@@ -82,7 +82,7 @@ public class BalloonGamePlay : MonoBehaviour {
 			}
 		}
 		// X is an int in -4..3 because both bounds are int literals.
-		GameObject temp2 = (GameObject)Instantiate (Balloons [temp], new Vector2 (Random.Range (-4, 4), -5), Quaternion.identity);
+		GameObject temp2 = Instantiate (Balloons [temp], new Vector2 (Random.Range (-4, 4), -5), Quaternion.identity);
 		if (temp == 0) {
 			temp2.transform.GetChild (2).GetComponent<tk2dSprite> ().spriteId = GameManager.Instance.i; 
 		}

@@ -49,7 +49,7 @@ public class BubbleGame : MonoBehaviour {
 
 
 	void Spawning(){
-		GameObject temp = (GameObject)Instantiate (bubble, new Vector2 (Random.Range (-3f, 3f), -6f), Quaternion.identity);
+		GameObject temp = Instantiate (bubble, new Vector2 (Random.Range (-3f, 3f), -6f), Quaternion.identity);
 		// Index 0..2 since the int upper bound is exclusive, so only the first three sprites of
 		// ArrayCount are used.
 		temp.transform.GetChild (0).transform.GetComponent<SpriteRenderer> ().sprite = ArrayCount [Random.Range (0, 3)];

@@ -25,12 +25,12 @@ namespace UnityEngine
             go.kept = true;
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var copy = Engine.Copy((GameObject)original, null);
+            var copy = Engine.Copy(original as GameObject, null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
-            return copy;
+            return copy as T;
         }
 
         public static T FindObjectOfType<T>() where T : Object
