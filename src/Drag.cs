@@ -177,9 +177,7 @@ public class Drag : MonoBehaviour
                                 GameObject.Find("s_brush").GetComponent<AudioSource>().Play();
                             if (GameObject.Find("bb_layer").GetComponent<SpriteRenderer>().color.a >= 1)
                             {
-                                // Negating a zero vector still gives zero, so d_dust is simply
-                                // hidden.
-                                GameObject.Find("d_dust").transform.localScale = -new Vector2(0f, 0f);
+                                GameObject.Find("d_dust").transform.localScale = new Vector2(0f, 0f);
                                 // The shower slides into view as the brush leaves, which starts
                                 // the rinse step.
                                 GameObject.Find("shower").transform.DOMoveY(-1.5f, 1);

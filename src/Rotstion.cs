@@ -11,8 +11,7 @@ public class Rotstion : MonoBehaviour
 
         // The object is first turned back by rotationvalue, then swung to z = rotationvalue and
         // back in a ping-pong loop, each leg taking time.
-        float rot = rotationvalue * -1.0f;
-        gameObject.transform.Rotate(new Vector3(0, 0, rot));
+        gameObject.transform.Rotate(new Vector3(0, 0, -rotationvalue));
         iTween.RotateTo(gameObject, iTween.Hash("z", rotationvalue,
             "time", time, "looptype", "pingpong", "easetype", iTween.EaseType.linear));
     }
