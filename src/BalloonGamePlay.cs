@@ -23,10 +23,10 @@ public class BalloonGamePlay : MonoBehaviour {
 		GameManager.Instance.sceneName = "ballon";
 		// Spawning waits 5 s so the intro panel bounce (3 s) and shrink finish first.
 		InvokeRepeating ("Spawning",5f,1f);
-		StartCoroutine (waitfor2sec ());
+		StartCoroutine (showIntro ());
 	}
 
-	IEnumerator waitfor2sec() {
+	IEnumerator showIntro() {
 		iTween.MoveTo(GameObject.Find("D_intro"), iTween.Hash("x",0f,"y",0f,"easetype", iTween.EaseType.easeOutBounce));
 		yield return new WaitForSeconds (3f);
 		GameObject.Find ("D_intro").transform.DOScale (new Vector2 (0, 0), 0.5f).SetEase(Ease.Linear);
@@ -66,29 +66,29 @@ public class BalloonGamePlay : MonoBehaviour {
 	void Spawning(){
 		// Balloons[0] is the variant with a gift sprite on child 2; Balloons[1] gets no sprite
 		// change there.
-		int temp = Random.Range (0, 2);
-		int temp1 = Random.Range (0, 4);
-		// Random.Range with ints excludes the upper bound, so i is 0..15 and the == 16 branch
-		// never runs.
-		GameManager.Instance.i = Random.Range (0, 16);
+		int balloonIndex = Random.Range (0, 2);
+		int colourIndex = Random.Range (0, 4);
+		// Random.Range with ints excludes the upper bound, so giftSpriteId is 0..15 and the == 16
+		// branch never runs.
+		GameManager.Instance.giftSpriteId = Random.Range (0, 16);
 		// Remaps 4, 9 and 15 to a neighbouring id (3, 8, 14), so those sprite ids are never shown.
-		if (GameManager.Instance.i == 4 || GameManager.Instance.i == 9 || GameManager.Instance.i == 15 || GameManager.Instance.i == 16) {
-			if (GameManager.Instance.i == 15) {
-				GameManager.Instance.i = 14;
-			} else if (GameManager.Instance.i == 16) {
-				GameManager.Instance.i = 17;
+		if (GameManager.Instance.giftSpriteId == 4 || GameManager.Instance.giftSpriteId == 9 || GameManager.Instance.giftSpriteId == 15 || GameManager.Instance.giftSpriteId == 16) {
+			if (GameManager.Instance.giftSpriteId == 15) {
+				GameManager.Instance.giftSpriteId = 14;
+			} else if (GameManager.Instance.giftSpriteId == 16) {
+				GameManager.Instance.giftSpriteId = 17;
 			} else {
-				GameManager.Instance.i--;
+				GameManager.Instance.giftSpriteId--;
 			}
 		}
 		// X is an int in -4..3 because both bounds are int literals.
-		GameObject temp2 = Instantiate (Balloons [temp], new Vector2 (Random.Range (-4, 4), -5), Quaternion.identity);
-		if (temp == 0) {
-			temp2.transform.GetChild (2).GetComponent<tk2dSprite> ().spriteId = GameManager.Instance.i; 
+		GameObject balloon = Instantiate (Balloons [balloonIndex], new Vector2 (Random.Range (-4, 4), -5), Quaternion.identity);
+		if (balloonIndex == 0) {
+			balloon.transform.GetChild (2).GetComponent<tk2dSprite> ().spriteId = GameManager.Instance.giftSpriteId; 
 		}
-		temp2.transform.GetChild (1).GetComponent<tk2dSprite> ().SetSprite (balloonName [temp1]);
-		temp2.transform.GetChild (0).GetComponent<tk2dSprite> ().SetSprite (balloonNameUpper[temp1]);
-		temp2.transform.parent = GameObject.Find ("parent").transform;
+		balloon.transform.GetChild (1).GetComponent<tk2dSprite> ().SetSprite (balloonName [colourIndex]);
+		balloon.transform.GetChild (0).GetComponent<tk2dSprite> ().SetSprite (balloonNameUpper[colourIndex]);
+		balloon.transform.parent = GameObject.Find ("parent").transform;
 		TimeCounter--;
 		GameObject.Find ("time").transform.GetComponent<tk2dTextMesh> ().text = "" + TimeCounter;
 	}

@@ -9,10 +9,10 @@ public class BlinkAnimation : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        statCardAnimation();
+        startCardAnimation();
     }
 
-    void statCardAnimation() //starting card animation
+    void startCardAnimation() //starting card animation
     {
         StartCoroutine(waitforAnim());
     }

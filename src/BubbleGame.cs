@@ -14,12 +14,12 @@ public class BubbleGame : MonoBehaviour {
 	public int timeCounter=35;
 	void Start () {
 		// Each fish flips facing every waitTime seconds, staggered so they do not turn together.
-		StartCoroutine(flipf1("fish-3",10f));
-		StartCoroutine(flipf1("fish-4",13f));
-		StartCoroutine(flipf1("fish-5",16f));
-		StartCoroutine(flipf1("fish-6",19f));
-		StartCoroutine(flipf1("fish-7",21f));
-		StartCoroutine(flipf1("fish-8",24f));
+		StartCoroutine(flipFish("fish-3",10f));
+		StartCoroutine(flipFish("fish-4",13f));
+		StartCoroutine(flipFish("fish-5",16f));
+		StartCoroutine(flipFish("fish-6",19f));
+		StartCoroutine(flipFish("fish-7",21f));
+		StartCoroutine(flipFish("fish-8",24f));
 		StartCoroutine (popBubbles ());
 		InvokeRepeating ("Spawning", 5f,0.6f);
 		InvokeRepeating ("timer", 5f,1f);
@@ -49,11 +49,11 @@ public class BubbleGame : MonoBehaviour {
 
 
 	void Spawning(){
-		GameObject temp = Instantiate (bubble, new Vector2 (Random.Range (-3f, 3f), -6f), Quaternion.identity);
+		GameObject newBubble = Instantiate (bubble, new Vector2 (Random.Range (-3f, 3f), -6f), Quaternion.identity);
 		// Index 0..2 since the int upper bound is exclusive, so only the first three sprites of
 		// ArrayCount are used.
-		temp.transform.GetChild (0).transform.GetComponent<SpriteRenderer> ().sprite = ArrayCount [Random.Range (0, 3)];
-		temp.transform.localScale = new Vector2 (0.8f, 0.8f);
+		newBubble.transform.GetChild (0).transform.GetComponent<SpriteRenderer> ().sprite = ArrayCount [Random.Range (0, 3)];
+		newBubble.transform.localScale = new Vector2 (0.8f, 0.8f);
 		if (barcounter >= 12) {
 		}
 	}
@@ -79,12 +79,12 @@ public class BubbleGame : MonoBehaviour {
 	/// <summary>
 	/// Restarts itself after a full flip and back, so each fish loops until the scene unloads.
 	/// </summary>
-	IEnumerator flipf1(string fishName, float waitTime){
+	IEnumerator flipFish(string fishName, float waitTime){
 		yield return new WaitForSeconds (waitTime);
 		GameObject.Find (fishName).transform.GetComponent<SpriteRenderer>().flipX = true;
 		yield return new WaitForSeconds (waitTime);
 		GameObject.Find (fishName).transform.GetComponent<SpriteRenderer>().flipX = false;
-		StartCoroutine(flipf1(fishName,waitTime));
+		StartCoroutine(flipFish(fishName,waitTime));
 	}
 
 }

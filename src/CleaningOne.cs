@@ -9,13 +9,13 @@ using DG.Tweening;
 public class CleaningOne : MonoBehaviour {
 	public int fishCounter;
 	void Start () {
-		StartCoroutine(flipf1("fish-1",20f));
-		StartCoroutine(flipf1("fish-2",10f));
-		StartCoroutine(flipf1("fish-3",15f));
+		StartCoroutine(flipFish("fish-1",20f));
+		StartCoroutine(flipFish("fish-2",10f));
+		StartCoroutine(flipFish("fish-3",15f));
 
-		StartCoroutine(flipf1("fish-10",10f));
-		StartCoroutine(flipf1("fish-20",12f));
-		StartCoroutine(flipf1("fish-30",5f));
+		StartCoroutine(flipFish("fish-10",10f));
+		StartCoroutine(flipFish("fish-20",12f));
+		StartCoroutine(flipFish("fish-30",5f));
 	}
 
 	void Update () {
@@ -24,12 +24,12 @@ public class CleaningOne : MonoBehaviour {
 		}
 	}
 
-	IEnumerator flipf1(string fishName, float waitTime){
+	IEnumerator flipFish(string fishName, float waitTime){
 		yield return new WaitForSeconds (waitTime);
 		GameObject.Find (fishName).transform.GetComponent<SpriteRenderer>().flipX = true;
 		yield return new WaitForSeconds (waitTime);
 		GameObject.Find (fishName).transform.GetComponent<SpriteRenderer>().flipX = false;
-		StartCoroutine(flipf1(fishName,waitTime));
+		StartCoroutine(flipFish(fishName,waitTime));
 	}	
 
 

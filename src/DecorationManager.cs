@@ -15,7 +15,7 @@ public class DecorationManager : MonoBehaviour
     /// Each pick clears one flag. When both are false, the next button shows and both flags are set
     /// back to true.
     /// </summary>
-    bool f1 = true, f2 = true;
+    bool tableUnpicked = true, capUnpicked = true;
 
     // Use this for initialization
     void Start()
@@ -49,7 +49,7 @@ public class DecorationManager : MonoBehaviour
     /// With 1 s at 60 fps that is about 60 steps. Mathf.Lerp clamps t, so overshooting 1 on the
     /// last frame is harmless.
     /// </summary>
-    IEnumerator AutoScroll(ScrollRect srollRect, float startPosition, float endPosition, float duration)
+    IEnumerator AutoScroll(ScrollRect scrollRect, float startPosition, float endPosition, float duration)
     {
         yield return new WaitForSeconds(0.5f);
         print("L");
@@ -57,7 +57,7 @@ public class DecorationManager : MonoBehaviour
         while (t < 1)
         {
             t += Time.deltaTime / duration;
-            srollRect.horizontalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
+            scrollRect.horizontalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
             yield return null;
         }
     }
@@ -65,7 +65,7 @@ public class DecorationManager : MonoBehaviour
     public void ChangeTable()
     {
         GameObject.Find("s_btn").GetComponent<AudioSource>().Play();
-        f1 = false;
+        tableUnpicked = false;
         // The pressed button's Image sprite must have the same name as an ArrTable sprite, or the
         // table is left unchanged.
         string spriteName = EventSystem.current.currentSelectedGameObject.GetComponent<Image>().sprite.name;
@@ -77,10 +77,10 @@ public class DecorationManager : MonoBehaviour
                 GameObject.Find("e_table").GetComponent<SpriteRenderer>().sprite = ArrTable[i];
 
         }
-        if (f1 == false && f2 == false)
+        if (tableUnpicked == false && capUnpicked == false)
         {
-            f1 = true;
-            f2 = true;
+            tableUnpicked = true;
+            capUnpicked = true;
             GameObject.Find("s_0").GetComponent<AudioSource>().Play();
             GameObject.Find("next").transform.DOLocalMoveX(4, .5f);
             GameObject.Find("tk").GetComponent<ParticleSystem>().Play();
@@ -90,7 +90,7 @@ public class DecorationManager : MonoBehaviour
     public void ChangeCap()
     {
         GameObject.Find("s_btn").GetComponent<AudioSource>().Play();
-        f2 = false;
+        capUnpicked = false;
         string capName = EventSystem.current.currentSelectedGameObject.GetComponent<Image>().sprite.name;
         print(capName);
         for (int i = 0; i < 8; i++)
@@ -101,12 +101,12 @@ public class DecorationManager : MonoBehaviour
                 GameObject.Find("e_cap").GetComponent<SpriteRenderer>().sprite = ArrCap[i];
             }
         }
-        if (f1 == false && f2 == false)
+        if (tableUnpicked == false && capUnpicked == false)
         {
             GameObject.Find("s_0").GetComponent<AudioSource>().Play();
             GameObject.Find("next").transform.DOMoveX(4.5f, .5f);
-            f1 = true;
-            f2 = true;
+            tableUnpicked = true;
+            capUnpicked = true;
         }
     }
 

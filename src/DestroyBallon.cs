@@ -27,11 +27,11 @@ public class DestroyBallon : MonoBehaviour {
 					GameObject.Find ("balloonParticle").GetComponent<ParticleSystem> ().Play ();
 					// Clones the scene's "gift_new" template and shows this balloon's child-2
 					// sprite, then flies it to the score label.
-					GameObject bttemp = Instantiate (GameObject.Find ("gift_new"), new Vector2 (gameObject.transform.position.x, gameObject.transform.position.y + 0.5f), Quaternion.identity);
-					bttemp.transform.GetComponent<tk2dSprite> ().SetSprite (gameObject.transform.GetChild (2).GetComponent<tk2dSprite> ().CurrentSprite.name);
+					GameObject gift = Instantiate (GameObject.Find ("gift_new"), new Vector2 (gameObject.transform.position.x, gameObject.transform.position.y + 0.5f), Quaternion.identity);
+					gift.transform.GetComponent<tk2dSprite> ().SetSprite (gameObject.transform.GetChild (2).GetComponent<tk2dSprite> ().CurrentSprite.name);
 					print (gameObject.transform.GetChild (2).GetComponent<tk2dSprite> ().CurrentSprite.name);
-					bttemp.transform.DOMove (GameObject.Find ("score").transform.position, .5f);
-					bttemp.transform.DOScale (new Vector2 (0,0), .5f);
+					gift.transform.DOMove (GameObject.Find ("score").transform.position, .5f);
+					gift.transform.DOScale (new Vector2 (0,0), .5f);
 					Destroy (gameObject);
 					// Score is held to at most 25, the goal BalloonGamePlay checks.
 					if (FindObjectOfType<BalloonGamePlay> ().ScoreCounter < 25) {

@@ -41,6 +41,6 @@ public class GameManager
     /// Drag writes this on press and reads it on release to snap the item back.
     /// </summary>
     public Vector2 oldPos;
-    public int i;
+    public int giftSpriteId;
     public int bubbleCounter;
 }

@@ -23,18 +23,18 @@ public class ObjectManager : MonoBehaviour
 
         // Each fish flips after waitTime and flips back after another waitTime. For example,
         // fish-1 turns at 5 s and back at 10 s. The different times keep the fish out of step.
-        StartCoroutine(flipf1("fish-1", 5));
-        StartCoroutine(flipf1("fish-2", 4));
-        StartCoroutine(flipf1("fish-3", 6));
-        StartCoroutine(flipf1("fish-4", 8));
-        StartCoroutine(flipf1("fish-5", 10));
-        StartCoroutine(flipf1("fish-6", 12));
-        StartCoroutine(flipf1("fish-7", 14));
-        StartCoroutine(flipf1("fish-8", 16));
-        StartCoroutine(flipf1("fish-9", 18));
-        StartCoroutine(flipf1("fish-10", 20));
-        StartCoroutine(flipf1("fish-11", 11));
-        StartCoroutine(flipf1("fish-12", 12));
+        StartCoroutine(flipFish("fish-1", 5));
+        StartCoroutine(flipFish("fish-2", 4));
+        StartCoroutine(flipFish("fish-3", 6));
+        StartCoroutine(flipFish("fish-4", 8));
+        StartCoroutine(flipFish("fish-5", 10));
+        StartCoroutine(flipFish("fish-6", 12));
+        StartCoroutine(flipFish("fish-7", 14));
+        StartCoroutine(flipFish("fish-8", 16));
+        StartCoroutine(flipFish("fish-9", 18));
+        StartCoroutine(flipFish("fish-10", 20));
+        StartCoroutine(flipFish("fish-11", 11));
+        StartCoroutine(flipFish("fish-12", 12));
     }
 
     void Update()
@@ -130,7 +130,7 @@ public class ObjectManager : MonoBehaviour
         }
     }
 
-    IEnumerator AutoScroll(ScrollRect srollRect, float startPosition, float endPosition, float duration)
+    IEnumerator AutoScroll(ScrollRect scrollRect, float startPosition, float endPosition, float duration)
     {
         yield return new WaitForSeconds(0.5f);
         print("L");
@@ -138,7 +138,7 @@ public class ObjectManager : MonoBehaviour
         while (t < 1)
         {
             t += Time.deltaTime / duration;
-            srollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
+            scrollRect.verticalNormalizedPosition = Mathf.Lerp(startPosition, endPosition, t);
             yield return null;
         }
     }
@@ -147,13 +147,13 @@ public class ObjectManager : MonoBehaviour
     /// Restarts itself after every full cycle, so it runs until this object is destroyed or the
     /// scene unloads.
     /// </summary>
-    IEnumerator flipf1(string fishName, float waitTime)
+    IEnumerator flipFish(string fishName, float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         GameObject.Find(fishName).transform.GetComponent<SpriteRenderer>().flipX = true;
         yield return new WaitForSeconds(waitTime);
         GameObject.Find(fishName).transform.GetComponent<SpriteRenderer>().flipX = false;
-        StartCoroutine(flipf1(fishName, waitTime));
+        StartCoroutine(flipFish(fishName, waitTime));
     }
 
     IEnumerator waitforPOPUP()
